@@ -1,0 +1,15 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace CatalogoRalleLix.Views
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class PageReferenciaCruzada : ContentPage
+    {
+        public PageReferenciaCruzada()
+        {
+            // Loads the XAML, whose bindings need a Locator static resource.
+            InitializeComponent();
+        }
+    }
+}
