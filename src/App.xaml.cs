@@ -35,6 +35,7 @@ namespace CatalogoRalleLix
 
         protected override void OnStart()
         {
+            MainViewModel.GetInstance().Update.Actualizar();
         }
 
         protected override void OnSleep()

@@ -1,4 +1,4 @@
-using CatalogoRalleLix.Infraestructure;
+using CatalogoRalleLix.Infrastructure;
 using CatalogoRalleLix.Services;
 using System.Collections.ObjectModel;
 using Xamarin.Forms;

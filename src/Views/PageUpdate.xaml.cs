@@ -4,11 +4,11 @@ using Xamarin.Forms.Xaml;
 namespace CatalogoRalleLix.Views
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    public partial class PageBusqueda : ContentPage
+    public partial class PageUpdate : ContentPage
     {
-        public PageBusqueda()
+        public PageUpdate()
         {
-            // The XAML takes its BindingContext from Main on Locator, so register Locator first.
+            // Binds Update of the Locator's Main, which App sets before building this page.
             InitializeComponent();
         }
     }
