@@ -11,7 +11,7 @@ namespace CatalogoRalleLix.Inicio
     {
         public string GetDatabasePath()
         {
-            string carpeta = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "CatalogoRalleLix");
+            string carpeta = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "CatalogoRalleLix");
             Directory.CreateDirectory(carpeta);
             return carpeta;
         }
