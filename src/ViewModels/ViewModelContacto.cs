@@ -107,7 +107,7 @@ namespace CatalogoRalleLix.ViewModels
                 {
                     await Application.Current.MainPage.DisplayAlert("Error", "Seleccione a quién desea contactar.", "Aceptar");
                 }
-                else if (string.IsNullOrEmpty(T_EmailText) || T_EmailText.Length < 7)
+                else if (string.IsNullOrEmpty(T_EmailText) || T_EmailText.Length < 6)
                 {
                     await Application.Current.MainPage.DisplayAlert("Error", "El correo debe contener mínimo 6 caracteres", "Aceptar");
                 }
