@@ -133,7 +133,8 @@ namespace CatalogoRalleLix.ViewModels
                     bool llego = local.Tabla == "PARTES" ? partesLlegaron : await ActualizaTabla(APP, BDD, local.Tabla);
                     if (llego)
                     {
-                        BDD.SaveActualizacionTablas(new ActualizacionTablas { Id = local.Id, Tabla = local.Tabla, Fecha = servidor.Fecha });
+                        local.Fecha = servidor.Fecha;
+                        BDD.SaveActualizacionTablas(local);
                     }
                     todoLlego = todoLlego && llego;
                 }
@@ -200,51 +201,33 @@ namespace CatalogoRalleLix.ViewModels
 
         private async Task<bool> ActualizaTabla(ApiService APP, LocalData BDD, string tabla)
         {
-            Response response;
             switch (tabla)
             {
                 case "REFERENCIACRUZADA":
-                    response = await APP.GetListaReferenciaCruzada();
-                    if (response.IsSuccess)
-                    {
-                        BDD.DeleteAllReferenciaCruzada();
-                        BDD.SaveAllReferenciaCruzada((List<Referencia_Cruzada>)response.Result);
-                    }
-                    break;
+                    return await Reemplaza<Referencia_Cruzada>(APP.GetListaReferenciaCruzada(), BDD.DeleteAllReferenciaCruzada, BDD.SaveAllReferenciaCruzada);
                 case "ATRIBUTOS":
-                    response = await APP.GetListaAtributosARP();
-                    if (response.IsSuccess)
-                    {
-                        BDD.DeleteAllAtributosARP();
-                        BDD.SaveAllAtributosARP((List<AtributosARP>)response.Result);
-                    }
-                    break;
+                    return await Reemplaza<AtributosARP>(APP.GetListaAtributosARP(), BDD.DeleteAllAtributosARP, BDD.SaveAllAtributosARP);
                 case "CATALOGOATRIBUTOS":
-                    response = await APP.GetListaCatalogoAtributos();
-                    if (response.IsSuccess)
-                    {
-                        BDD.DeleteAllAtributos();
-                        BDD.SaveAllAtributos((List<CatalogoDeAtributos>)response.Result);
-                    }
-                    break;
+                    return await Reemplaza<CatalogoDeAtributos>(APP.GetListaCatalogoAtributos(), BDD.DeleteAllAtributos, BDD.SaveAllAtributos);
                 case "CORREOSCONTACTO":
-                    response = await APP.GetListaCorreoContacto();
-                    if (response.IsSuccess)
-                    {
-                        BDD.DeleteAllCorreoContacto();
-                        BDD.SaveAllCorreoContacto((List<Correo_Contacto>)response.Result);
-                    }
-                    break;
+                    return await Reemplaza<Correo_Contacto>(APP.GetListaCorreoContacto(), BDD.DeleteAllCorreoContacto, BDD.SaveAllCorreoContacto);
                 case "CONTACTODISTRIBUIDOR":
-                    response = await APP.GetListaContactoDistribuidor();
-                    if (response.IsSuccess)
-                    {
-                        BDD.DeleteAllContactoDistribuidor();
-                        BDD.SaveAllContactoDistribuidor((List<ContactoDistribuidor>)response.Result);
-                    }
-                    break;
+                    return await Reemplaza<ContactoDistribuidor>(APP.GetListaContactoDistribuidor(), BDD.DeleteAllContactoDistribuidor, BDD.SaveAllContactoDistribuidor);
                 default:
                     return true;
+            }
+        }
+
+        /// <summary>
+        /// Once the download arrived, the table's rows are replaced by the downloaded ones.
+        /// </summary>
+        private static async Task<bool> Reemplaza<T>(Task<Response> descarga, Action borraTodo, Action<List<T>> guardaTodo)
+        {
+            Response response = await descarga;
+            if (response.IsSuccess)
+            {
+                borraTodo();
+                guardaTodo((List<T>)response.Result);
             }
             return response.IsSuccess;
         }
