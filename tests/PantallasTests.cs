@@ -1,9 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using CatalogoRalleLix.Services;
 using CatalogoRalleLix.ViewModels;
 using CatalogoRalleLix.Views;
+using Xamarin.Forms;
 using Xunit;
 
 namespace CatalogoRalleLix.Pruebas
@@ -57,9 +59,22 @@ namespace CatalogoRalleLix.Pruebas
             Assert.Equal("Para el TSURU NISSAN 1998\nSeleccione el Motor", main.FiltroMotor.Etiqueta_Filtro);
             Elige(main.FiltroMotor, "1.6L");
 
-            Assert.IsType<PageListaPartes>(App.Navigator.CurrentPage);
+            var pagina = Assert.IsType<PageListaPartes>(App.Navigator.CurrentPage);
             Assert.Equal("NISSAN/TSURU/1998/1.6L", main.ListaPartes.TituloListado2);
             Assert.Equal(new[] { "BA1234 (XY 5678)", "DF2040" }, main.ListaPartes.Lista_Partes.Select(x => x.NoElite));
+            var lista = ((StackLayout)pagina.Content).Children.OfType<ListView>().Single();
+            Assert.Equal(new[] { "BA1234 (XY 5678)|BALATAS|BALATA DELANTERA SEMIMETALICA", "DF2040|DISCOS|DISCO DE FRENO DELANTERO" },
+                lista.TemplatedItems.Select(fila => string.Join("|", Etiquetas(((ViewCell)fila).View))));
+        }
+
+        /// <summary>
+        /// The texts of the labels in a row, in the order the row shows them.
+        /// </summary>
+        static IEnumerable<string> Etiquetas(Element elemento)
+        {
+            return elemento is Label etiqueta
+                ? new[] { etiqueta.Text }
+                : ((IElementController)elemento).LogicalChildren.SelectMany(Etiquetas);
         }
 
         static void Elige(ViewModelFiltros filtros, string mostrar)

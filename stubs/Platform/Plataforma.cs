@@ -1,9 +1,10 @@
 // Plain stand-in for the phone's platform: Xamarin.Forms has no platform package that runs here.
 // It gives Xamarin.Forms what a platform project gives it (platform services, the idiom, the
-// system resources) and shows no screen: every alert is printed and answered, and pages are never
-// drawn.
+// system resources, the app's isolated storage, where Xamarin.Forms caches images) and shows no
+// screen: every alert is printed and answered, and pages are never drawn.
 using System;
 using System.IO;
+using System.IO.IsolatedStorage;
 using System.Net.Http;
 using System.Reflection;
 using System.Security.Cryptography;
@@ -64,6 +65,46 @@ namespace Plataforma
         public IResourceDictionary GetSystemResources()
         {
             return new ResourceDictionary();
+        }
+    }
+
+    /// <summary>
+    /// The app's isolated storage, as a phone's platform gives it: this machine's store for the
+    /// application, a folder under the user's local application data.
+    /// </summary>
+    class AlmacenAislado : IIsolatedStorageFile
+    {
+        readonly IsolatedStorageFile almacen = IsolatedStorageFile.GetUserStoreForApplication();
+
+        public Task CreateDirectoryAsync(string path)
+        {
+            almacen.CreateDirectory(path);
+            return Task.CompletedTask;
+        }
+
+        public Task<bool> GetDirectoryExistsAsync(string path)
+        {
+            return Task.FromResult(almacen.DirectoryExists(path));
+        }
+
+        public Task<bool> GetFileExistsAsync(string path)
+        {
+            return Task.FromResult(almacen.FileExists(path));
+        }
+
+        public Task<DateTimeOffset> GetLastWriteTimeAsync(string path)
+        {
+            return Task.FromResult(almacen.GetLastWriteTime(path));
+        }
+
+        public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access)
+        {
+            return Task.FromResult<Stream>(almacen.OpenFile(path, mode, access));
+        }
+
+        public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access, FileShare share)
+        {
+            return Task.FromResult<Stream>(almacen.OpenFile(path, mode, access, share));
         }
     }
 
@@ -131,7 +172,7 @@ namespace Plataforma
 
         public IIsolatedStorageFile GetUserStoreForApplication()
         {
-            throw new NotSupportedException("Esta plataforma no guarda imágenes en caché.");
+            return new AlmacenAislado();
         }
 
         public void OpenUriAction(Uri uri)
