@@ -91,6 +91,7 @@ namespace CatalogoRalleLix.Pruebas
 
             Busca(busqueda, "ba12");
             Assert.Equal(new[] { "BA1234 (XY 5678)" }, busqueda.Lista_Partes.Select(x => x.NoElite));
+            Assert.Equal(Telefono.Servidor() + "imagenes/BA1234.jpg", busqueda.Lista_Partes[0].Imagen);
             Assert.False(busqueda.AvisoSinResultados);
             Busca(busqueda, "ba1");
             Assert.Equal(new[] { "Error: La busqueda debe contener mínimo 4 caracteres" }, Telefono.Alertas());

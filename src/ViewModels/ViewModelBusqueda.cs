@@ -103,7 +103,7 @@ namespace CatalogoRalleLix.ViewModels
                 Observaciones = x.Observaciones,
                 Tipo = x.Tipo,
                 Version = x.Version,
-                Imagen = (Application.Current.Resources["ImagesBaseURL"]).ToString() + x.NoElite + ".jpg",
+                Imagen = (Application.Current.Resources["ImagesBaseURL"]).ToString() + x.NoElite.Split('(')[0].Trim() + ".jpg",
             });
         }
 
