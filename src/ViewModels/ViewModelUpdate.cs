@@ -41,7 +41,7 @@ namespace CatalogoRalleLix.ViewModels
                 var conexion = await APP.CheckConnection();
                 if (!conexion.IsSuccess)
                 {
-                    // Sin conexión la app sigue con el catálogo local.
+                    // Without a connection the app goes on with the local catalogue.
                     Mensaje = conexion.Message;
                 }
                 else
