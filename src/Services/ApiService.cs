@@ -60,9 +60,9 @@ namespace CatalogoRalleLix.Services
             //controller = el controlador de nuestro web services, Recibe lo que el nombre describe.
             try
             {
-                // A new HttpClient is created on every call and never disposed. Each request opens
-                // its own connection.
-                HttpClient client = new HttpClient();
+                // A new HttpClient is created on every call and disposed at its end, with the
+                // response.
+                using HttpClient client = new HttpClient();
                 // The relative part "servicePrefix+controller" is resolved against this base. The
                 // base must end with "/" and the prefix must not start with "/", or segments of
                 // the base path are lost.
@@ -72,7 +72,7 @@ namespace CatalogoRalleLix.Services
                 //URI  me acomoda la URL para poder acceder a ella
                 var url = $"{servicePrefix}{controller}";
                 //el HttpResponseMessage responde y JSON a la Uri
-                HttpResponseMessage response = await client.GetAsync(url);
+                using HttpResponseMessage response = await client.GetAsync(url);
                 // The body is read before the status check, so a failed status still waits for the
                 // whole body to download.
                 var result = await response.Content.ReadAsStringAsync();
@@ -119,11 +119,11 @@ namespace CatalogoRalleLix.Services
         {
             try
             {
-                HttpClient client = new HttpClient();
+                using HttpClient client = new HttpClient();
                 client.BaseAddress = new Uri(urlBase);//baseadress = URL 
 
                 var url = $"{servicePrefix}{controller}";
-                HttpResponseMessage response = await client.GetAsync(url);
+                using HttpResponseMessage response = await client.GetAsync(url);
                 var result = await response.Content.ReadAsStringAsync();
                 if (!response.IsSuccessStatusCode)
                 {
@@ -308,14 +308,14 @@ namespace CatalogoRalleLix.Services
 
             try
             {
-                HttpClient client = new HttpClient();
+                using HttpClient client = new HttpClient();
                 client.BaseAddress = new Uri (Application.Current.Resources["ImagesBaseURL"].ToString() );
               
                 // The name is relative to ImagesBaseURL. That base needs a trailing slash, or its
                 // last path segment is replaced, and a name starting with "/" drops the base path.
                 // For example, a name "A12" gives "A12.jpg" under the base.
                 var url = NombreImagen + ".jpg";
-                HttpResponseMessage response = await client.GetAsync(url);
+                using HttpResponseMessage response = await client.GetAsync(url);
                 var result = await response.Content.ReadAsStringAsync();
                 if (!response.IsSuccessStatusCode)
                 {
