@@ -437,17 +437,18 @@ namespace CatalogoRalleLix.Services
             }
         }
 
-        public void SaveAllPartes(List<Partes> Listado_Partes)
+        public bool SaveAllPartes(List<Partes> Listado_Partes)
         {
             try
             {
                 // The true argument runs the whole list in one transaction, so a failing row
-                // leaves none of the batch saved.
+                // leaves none of the batch saved and false is returned.
                 _bdd.InsertAll(Listado_Partes, true);
+                return true;
             }
             catch
             {
-
+                return false;
             }
         }
 
@@ -818,15 +819,16 @@ namespace CatalogoRalleLix.Services
             }
         }
 
-        public void SaveAllReferenciaCruzada(List<Referencia_Cruzada> Listado_Referencia_Cruzada)
+        public bool SaveAllReferenciaCruzada(List<Referencia_Cruzada> Listado_Referencia_Cruzada)
         {
             try
             {
                 _bdd.InsertAll(Listado_Referencia_Cruzada, true);
+                return true;
             }
             catch
             {
-
+                return false;
             }
         }
 
@@ -869,15 +871,16 @@ namespace CatalogoRalleLix.Services
             }
         }
 
-        public void SaveAllAtributos(List<CatalogoDeAtributos> Listado_Atributos)
+        public bool SaveAllAtributos(List<CatalogoDeAtributos> Listado_Atributos)
         {
             try
             {
                 _bdd.InsertAll(Listado_Atributos, true);
+                return true;
             }
             catch
             {
-
+                return false;
             }
         }
 
@@ -969,7 +972,7 @@ namespace CatalogoRalleLix.Services
         /// Ids are renumbered from 1 on every save, so incoming Ids are ignored; when the table
         /// still holds rows, the replace overwrites rows with those numbers.
         /// </summary>
-        public void SaveAllAtributosARP(List<AtributosARP> Listado_AtributosARP)
+        public bool SaveAllAtributosARP(List<AtributosARP> Listado_AtributosARP)
         {
             int id = 0;
             foreach (var item in Listado_AtributosARP)
@@ -980,10 +983,11 @@ namespace CatalogoRalleLix.Services
             try
             {
                 _bdd.InsertAll(Listado_AtributosARP, true);
+                return true;
             }
             catch
             {
-
+                return false;
             }
         }
 
@@ -1026,15 +1030,16 @@ namespace CatalogoRalleLix.Services
             }
         }
 
-        public void SaveAllCorreoContacto(List<Correo_Contacto> Listado_Correo_Contacto)
+        public bool SaveAllCorreoContacto(List<Correo_Contacto> Listado_Correo_Contacto)
         {
             try
             {
                 _bdd.InsertAll(Listado_Correo_Contacto, true);
+                return true;
             }
             catch
             {
-
+                return false;
             }
         }
 
@@ -1088,15 +1093,16 @@ namespace CatalogoRalleLix.Services
             }
         }
 
-        public void SaveAllContactoDistribuidor(List<ContactoDistribuidor> Listado_ContactoDistribuidor)
+        public bool SaveAllContactoDistribuidor(List<ContactoDistribuidor> Listado_ContactoDistribuidor)
         {
             try
             {
                 _bdd.InsertAll(Listado_ContactoDistribuidor, true);
+                return true;
             }
             catch
             {
-
+                return false;
             }
         }
 

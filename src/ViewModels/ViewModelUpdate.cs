@@ -99,9 +99,8 @@ namespace CatalogoRalleLix.ViewModels
                 {
                     var partes = await APP.GetListadePartes(actual);
                     var eliminadas = await APP.GetListadePartesEliminadas(actual);
-                    if (partes.IsSuccess && eliminadas.IsSuccess)
+                    if (partes.IsSuccess && eliminadas.IsSuccess && GuardaPartes(BDD, (List<Partes>)partes.Result, (List<Partes>)eliminadas.Result))
                     {
-                        GuardaPartes(BDD, (List<Partes>)partes.Result, (List<Partes>)eliminadas.Result);
                         BDD.Actualiza_Version(max);
                         partesLlegaron = true;
                     }
@@ -148,13 +147,16 @@ namespace CatalogoRalleLix.ViewModels
 
         /// <summary>
         /// Into an empty table the parts go in one batch; otherwise each part is saved keeping the
-        /// Favorito and Carrito of the part already stored.
+        /// Favorito and Carrito of the part already stored. False when that batch was not saved.
         /// </summary>
-        private void GuardaPartes(LocalData BDD, List<Partes> partes, List<Partes> eliminadas)
+        private bool GuardaPartes(LocalData BDD, List<Partes> partes, List<Partes> eliminadas)
         {
             if (BDD.GetCountPartes() == 0)
             {
-                BDD.SaveAllPartes(partes);
+                if (!BDD.SaveAllPartes(partes))
+                {
+                    return false;
+                }
             }
             else
             {
@@ -173,6 +175,7 @@ namespace CatalogoRalleLix.ViewModels
             {
                 BDD.DeleteParte(eliminada.Id);
             }
+            return true;
         }
 
         /// <summary>
@@ -219,15 +222,16 @@ namespace CatalogoRalleLix.ViewModels
         }
 
         /// <summary>
-        /// Once the download arrived, the table's rows are replaced by the downloaded ones.
+        /// Once the download arrived, the table's rows are replaced by the downloaded ones; true only
+        /// when they were saved.
         /// </summary>
-        private static async Task<bool> Reemplaza<T>(Task<Response> descarga, Action borraTodo, Action<List<T>> guardaTodo)
+        private static async Task<bool> Reemplaza<T>(Task<Response> descarga, Action borraTodo, Func<List<T>, bool> guardaTodo)
         {
             Response response = await descarga;
             if (response.IsSuccess)
             {
                 borraTodo();
-                guardaTodo((List<T>)response.Result);
+                return guardaTodo((List<T>)response.Result);
             }
             return response.IsSuccess;
         }
