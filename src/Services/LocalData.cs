@@ -632,9 +632,7 @@ namespace CatalogoRalleLix.Services
                             parametros = new object[] { Filtro_Nuevo.Marca ?? "", Filtro_Nuevo.Modelo ?? "" };
                             break;
                         case 3:
-                            // Sorts by Ano, which is fixed here, so engines come out in no set
-                            // order.
-                            sql = "SELECT DISTINCT Motor FROM  Partes WHERE Marca = ? AND Modelo = ? AND Ano = ?  ORDER BY Ano";
+                            sql = "SELECT DISTINCT Motor FROM  Partes WHERE Marca = ? AND Modelo = ? AND Ano = ?  ORDER BY Motor";
                             parametros = new object[] { Filtro_Nuevo.Marca ?? "", Filtro_Nuevo.Modelo ?? "", Filtro_Nuevo.Ano };
                             break;
                     }
@@ -712,11 +710,11 @@ namespace CatalogoRalleLix.Services
                     }
                     else
                     {
-                        // Rows differing only in Tipo hit here with the same year; since max + 1
-                        // does not equal it, that year is written again as its own run.
+                        // Rows differing only in Tipo hit here with the same year, which stays in
+                        // the open run.
                         if (item.Marca == resultado.Marca && item.Modelo == resultado.Modelo && item.Motor == resultado.Motor)
                         {
-                            if (max + 1 == item.Ano)
+                            if (max + 1 == item.Ano || max == item.Ano)
                             {
                                 max = item.Ano;
                             }
