@@ -1141,12 +1141,9 @@ namespace CatalogoRalleLix.Services
         }
 
 
-        /// <summary>
-        /// Throws NullReferenceException if the constructor failed to open the connection.
-        /// </summary>
         public void Dispose()
         {
-            _bdd.Dispose();
+            _bdd?.Dispose();
         }
     
     }
