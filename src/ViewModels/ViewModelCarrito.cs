@@ -158,8 +158,8 @@ namespace CatalogoRalleLix.ViewModels
         /// </summary>
         private async void Cotiza()
         {
-            this.b_CotizaIsEnabled = false;
-            this.b_CotizaWTIsEnabled = false;
+            this.B_CotizaIsEnabled = false;
+            this.B_CotizaWTIsEnabled = false;
             try
             {
                 // The checks run in order, and only the first one that fails shows its alert.
@@ -205,8 +205,8 @@ namespace CatalogoRalleLix.ViewModels
             catch (Exception)
             {
             }
-            this.b_CotizaIsEnabled = true;
-            this.b_CotizaWTIsEnabled = true;
+            this.B_CotizaIsEnabled = true;
+            this.B_CotizaWTIsEnabled = true;
         }
 
         public ICommand B_CotizaWTCommand
@@ -219,8 +219,8 @@ namespace CatalogoRalleLix.ViewModels
         /// </summary>
         private async void CotizaWT()
         {
-            this.b_CotizaIsEnabled = false;
-            this.b_CotizaWTIsEnabled = false;
+            this.B_CotizaIsEnabled = false;
+            this.B_CotizaWTIsEnabled = false;
             try
             {
                 if (ContactoSeleccionado == null)
@@ -264,8 +264,8 @@ namespace CatalogoRalleLix.ViewModels
             catch (Exception)
             {
             }
-            this.b_CotizaIsEnabled = true;
-            this.b_CotizaWTIsEnabled = true;
+            this.B_CotizaIsEnabled = true;
+            this.B_CotizaWTIsEnabled = true;
         }
 
         public ICommand B_BorrarCommand
